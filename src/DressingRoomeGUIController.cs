@@ -1,3 +1,4 @@
+using DressProfile;
 using UnityEngine;
 
 /// <summary>

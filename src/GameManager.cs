@@ -1,3 +1,4 @@
+using DressProfile;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts a fresh run of the game on the stand-in engine, with its own folder for saved
+/// data, and builds the scenes it needs the way the scene files would.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        NewRun();
+        Application.persistentDataPath = dataPath;
+    }
+
+    public void Dispose()
+    {
+        NewRun();
+        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+    }
+
+    protected static GameManager Game { get { return GameManager.Instance; } }
+
+    protected static HUDManager Hud { get { return Game.hudManager; } }
+
+    /// <summary>Quits, then forgets what only lived in the last run's memory.</summary>
+    protected static void NewRun()
+    {
+        Engine.Reset();
+        Static(typeof(LocalHighScores), "_scores", null);
+        Static(typeof(PauseMenu), "OnPause", null);
+        PauseMenu.paused = false;
+        PauseMenu.canPause = false;
+        GameManager.callbackDelegate = null;
+        MusicManager.callbackDelegate = null;
+    }
+
+    static void Static(Type type, string field, object value)
+    {
+        type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
+    }
+
+    /// <summary>The first scene, run until the menu has loaded and the overlay has faded.</summary>
+    protected static GameObject Boot()
+    {
+        GameObject root = FirstScene.Build();
+        Engine.Run(1.5f);
+        return root;
+    }
+
+    protected static GameObject Make(string name, Vector3 position, string tag = "Untagged", int layer = 0, GameObject parent = null)
+    {
+        GameObject go = new GameObject(name) { tag = tag, layer = layer };
+        if (parent != null) go.transform.parent = parent.transform;
+        go.transform.position = position;
+        return go;
+    }
+
+    protected static BoxCollider Box(GameObject go, float size = 0.3f)
+    {
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.size = new Vector3(size, size, 1f);
+        return box;
+    }
+
+    protected static T Field<T>(object target, string name)
+    {
+        return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+    }
+}
