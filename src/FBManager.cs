@@ -30,14 +30,13 @@ public class FBManager : MonoBehaviour {
 	{
 		Debug.Log("Try to post " + points + " on facebook.");
 		
-		// This method only builds the post fields. The dictionary is not passed on anywhere after
-		// it is filled.
 		Dictionary<string, object> data = new Dictionary<string, object>();
 		data.Add("link","https://store.example/app/princess-game");
 		data.Add("name","Check out Princess Lullaby");
 		data.Add("picture","https://images.example/pics/princess-game-icon.png");
 		data.Add("caption","Princess Lullaby");
 		data.Add("description","I achieved " + points + " magic coins in Princess Lullaby. Can you beat that?");
+		FacebookManager.showShareDialog(data);
 	}
 	
     public void ShareDialogSucceededEvent(Dictionary<string, object> callbackObj)

@@ -830,7 +830,7 @@ public class GameManager : MonoBehaviour
     	{
     		showButtonsNow = false;
     		SendMessage("SetGameText", string.Empty);
-			SendMessage("SetGameText", levelText + " " + currentLevel.ToString() + "\nPasskey: LAUT");
+			SendMessage("SetGameText", levelText + " " + currentLevel.ToString() + "\nPasskey: DRJL");
     		StartCoroutine(DeleteLevelText());
 	        UpdateScore(5000);
 	        InvokeRepeating("UpdateTime", 1.0f, 1.0f);
@@ -856,7 +856,7 @@ public class GameManager : MonoBehaviour
     {
 		showButtonsNow = false;
 		SendMessage("SetGameText", string.Empty);
-		SendMessage("SetGameText", levelText + " " + currentLevel.ToString() + "\nPasskey: LAUT");
+		SendMessage("SetGameText", levelText + " " + currentLevel.ToString() + "\nPasskey: DRJL");
 		StartCoroutine(DeleteLevelText());
     	alreadyAskedForRating = true;
     	PlayerPrefs.SetInt("ShowRate2", alreadyAskedForRating?1:0);

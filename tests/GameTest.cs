@@ -71,6 +71,39 @@ public abstract class GameTest : IDisposable
         return box;
     }
 
+    /// <summary>From the menu, Continue starts the saved level, whose scene the test builds.</summary>
+    protected static void PlayLevel(int level, Action scene, int score = 0)
+    {
+        PlayerPrefs.SetInt("CurrentLevel", level);
+        PlayerPrefs.SetInt("CurrentScore", score);
+        Engine.AddScene("Level" + level, scene);
+        Boot();
+        Game.ContinueGame();
+        Engine.Run(3.6f);
+    }
+
+    /// <summary>What every level holds: its LevelControl, the in-game buttons, the HUD markers and the achievement pop-ups.</summary>
+    protected static void LevelParts()
+    {
+        new GameObject("Level").AddComponent<LevelControl>();
+        Make("UI-Buttons", new Vector3(0f, -3f, 0f)).AddComponent<ButtonInGameControl>();
+        Make("UI-Buttons2", new Vector3(0f, -3f, 0f)).AddComponent<ButtonInGameControl>();
+        Make("HUDHammer", new Vector3(-1f, 4f, 0f), "Hammer").AddComponent<HUDControl>();
+        Make("HUDKeyChest", new Vector3(-2f, 4f, 0f), "KeyChest").AddComponent<HUDControl>();
+        Make("HUDMagicScroll", new Vector3(-3f, 4f, 0f), "Scroll").AddComponent<HUDControl>();
+        foreach (string name in new[] { "Life", "Time", "Game", "Trap", "Objects", "Bridges", "Flower", "Air", "Stone" })
+            Make("Ach" + name + " 1", new Vector3(2f, 2f, 0.008f)).AddComponent<AchievementControl>();
+    }
+
+    /// <summary>The princess as a level holds her, on layer 10 and tagged Player.</summary>
+    protected static PlayerControl Princess(Vector3 at)
+    {
+        GameObject princess = Make("Princess", at, "Player", 10);
+        princess.AddComponent<tk2dSpriteAnimator>();
+        Box(princess);
+        return princess.AddComponent<PlayerControl>();
+    }
+
     protected static T Field<T>(object target, string name)
     {
         return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
