@@ -104,6 +104,47 @@ public abstract class GameTest : IDisposable
         return princess.AddComponent<PlayerControl>();
     }
 
+    /// <summary>A crystal that the princess can carry, with the trigger that tells it about walls.</summary>
+    protected static ObjectControlAnim Crystal(Vector3 at)
+    {
+        GameObject crystal = Make("MagicCrystal", at, "MagicCrystal", 10);
+        crystal.AddComponent<tk2dSpriteAnimator>();
+        Box(crystal, 0.7f);
+        GameObject edge = Make("WallTrigger", at, parent: crystal);
+        Box(edge);
+        GenericTrigger trigger = edge.AddComponent<GenericTrigger>();
+        trigger.callOn = crystal;
+        trigger.callThis = "OnTriggerWall";
+        return crystal.AddComponent<ObjectControlAnim>();
+    }
+
+    /// <summary>A level object with its closed and open looks; a crystal spot's z gives its number.</summary>
+    protected static ObjectControl2 Thing(string tag, Vector3 at, float size = 0.7f)
+    {
+        GameObject thing = Make(tag, at, tag);
+        Box(thing, size);
+        ObjectControl2 control = thing.AddComponent<ObjectControl2>();
+        control.closed = Make("Closed", at, parent: thing);
+        control.open = Make("Open", at, parent: thing);
+        return control;
+    }
+
+    /// <summary>Something the princess picks up by walking onto it; its tag says what it is.</summary>
+    protected static ObjectControl Pickup(string tag, Vector3 at)
+    {
+        GameObject pickup = Make(tag, at, tag);
+        Box(pickup);
+        ObjectControl control = pickup.AddComponent<ObjectControl>();
+        control.bonusSound = FirstScene.Clip("bonus");
+        return control;
+    }
+
+    protected static void Press(Action button, float wait = 0.6f)
+    {
+        button();
+        Engine.Run(wait);
+    }
+
     protected static T Field<T>(object target, string name)
     {
         return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
