@@ -82,7 +82,7 @@ public abstract class GameTest : IDisposable
         Engine.Run(3.6f);
     }
 
-    /// <summary>What every level holds: its LevelControl, the in-game buttons, the HUD markers and the achievement pop-ups.</summary>
+    /// <summary>What every level holds: its LevelControl, the in-game buttons, the HUD markers, the magic trap and the achievement pop-ups.</summary>
     protected static void LevelParts()
     {
         new GameObject("Level").AddComponent<LevelControl>();
@@ -91,6 +91,9 @@ public abstract class GameTest : IDisposable
         Make("HUDHammer", new Vector3(-1f, 4f, 0f), "Hammer").AddComponent<HUDControl>();
         Make("HUDKeyChest", new Vector3(-2f, 4f, 0f), "KeyChest").AddComponent<HUDControl>();
         Make("HUDMagicScroll", new Vector3(-3f, 4f, 0f), "Scroll").AddComponent<HUDControl>();
+        GameObject trap = Make("MagicTrap", new Vector3(-2f, 4f, 0f), "Trap", 10);
+        Box(trap);
+        trap.AddComponent<MagicTrapControl>();
         foreach (string name in new[] { "Life", "Time", "Game", "Trap", "Objects", "Bridges", "Flower", "Air", "Stone" })
             Make("Ach" + name + " 1", new Vector3(2f, 2f, 0.008f)).AddComponent<AchievementControl>();
     }
@@ -137,6 +140,33 @@ public abstract class GameTest : IDisposable
         ObjectControl control = pickup.AddComponent<ObjectControl>();
         control.bonusSound = FirstScene.Clip("bonus");
         return control;
+    }
+
+    /// <summary>A thief or icicle between two patrol points, under a parent of its own.</summary>
+    protected static EnemyControl Enemy(string tag, Vector3 start, Vector3 end, float speed)
+    {
+        GameObject group = Make(tag + "Group", start);
+        GameObject enemy = Make(tag, start, tag, parent: group);
+        enemy.AddComponent<tk2dSpriteAnimator>();
+        Box(enemy);
+        EnemyControl control = enemy.AddComponent<EnemyControl>();
+        control.walkSpeed = speed;
+        control.patrolPointStart = Make("Start", start, parent: group).transform;
+        control.patrolPointStart.gameObject.AddComponent<Patrolpoint>();
+        control.patrolPointEnd = Make("End", end, parent: group).transform;
+        control.patrolPointEnd.gameObject.AddComponent<Patrolpoint>();
+        return control;
+    }
+
+    /// <summary>Runs frames until the condition holds, for at most the given seconds.</summary>
+    protected static bool Soon(Func<bool> condition, float seconds)
+    {
+        for (float waited = 0f; waited < seconds; waited += 0.02f)
+        {
+            if (condition()) return true;
+            Engine.Step();
+        }
+        return condition();
     }
 
     protected static void Press(Action button, float wait = 0.6f)
