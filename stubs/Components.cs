@@ -52,7 +52,7 @@ namespace UnityEngine
     /// <summary>An orthographic camera looking along +z.</summary>
     public class Camera : Component
     {
-        public bool enabled = true;
+        internal bool enabled = true;
         public float orthographicSize = 5f;
 
         public static Camera main

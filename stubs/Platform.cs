@@ -60,7 +60,7 @@ namespace UnityEngine
         internal static readonly List<Touch> touches = new List<Touch>();
         internal static bool mouseDown;
 
-        public static Vector3 mousePosition;
+        public static Vector3 mousePosition { get; internal set; }
         public static DeviceOrientation deviceOrientation;
 
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }

@@ -34,6 +34,41 @@ public class LevelObjectTests : GameTest
     }
 
     [Fact]
+    public void AChestTakesAKeyAPitOpensUnderfootAndSpikesHurtOnce()
+    {
+        ObjectControl2 chest = null, pit = null, spikes = null;
+        PlayLevel(2, () =>
+        {
+            LevelParts();
+            Princess(new Vector3(1.2f, 1.2f, 0f));
+            Pickup("KeyChest", new Vector3(1.2f, 0.8f, 0f));
+            chest = Thing("ChestLocked", new Vector3(1.6f, 0.8f, 0f));
+            pit = Thing("Pit", new Vector3(0.8f, 0.8f, 0f), 0.3f);
+            spikes = Thing("SpikesTrap", new Vector3(0.8f, 0.4f, 0f), 0.3f);
+        });
+        Press(Game.DownActivated);
+        Assert.Equal(1, Game.hasKeyChest);
+        Assert.Equal(150, Game.totalScore);
+        Press(Game.RightActivated);
+        Press(Game.InteractActivated, 0.1f);
+        Assert.True(chest.open.active);
+        Assert.Equal(0, Game.hasKeyChest);
+
+        Press(Game.LeftActivated);
+        Press(Game.LeftActivated);
+        Press(Game.InteractActivated, 0.1f);
+        Assert.True(pit.open.active);
+        Assert.False(pit.collider.enabled);
+        Assert.Equal(150, Game.totalScore);
+
+        Press(Game.DownActivated);
+        Press(Game.DownActivated, 0.4f);
+        Assert.True(spikes.open.active);
+        Assert.True(Game.gotHitStart);
+        Assert.True(Game.gotHit);
+    }
+
+    [Fact]
     public void ATeleporterSendsHerToTheOtherPad()
     {
         PlayerControl princess = null;
