@@ -155,4 +155,25 @@ public class GameRuleTests : GameTest
         Game.UpdateAir();
         Assert.Equal(score, Game.totalScore);
     }
+
+    [Fact]
+    public void OnLevel51TheLastCrystalTurnsOffTheWaterfallInsteadOfEndingTheLevel()
+    {
+        ObjectControlAnim2 waterfall = null;
+        PlayLevel(51, () =>
+        {
+            LevelParts();
+            Princess(new Vector3(1.2f, 1.2f, 0f));
+            GameObject water = Make("Water", new Vector3(3.2f, 3.2f, 0f), layer: 13);
+            water.AddComponent<tk2dSpriteAnimator>();
+            Box(water);
+            waterfall = water.AddComponent<ObjectControlAnim2>();
+        });
+        Assert.Equal("Waterfall", waterfall.name);
+        Game.collectedMagicCrystals = 14;
+        Game.UpdateMagicCrystal(1);
+        Assert.False(waterfall.collider.enabled);
+        Assert.Equal(25000, Game.totalScore);
+        Assert.False(Game.levelCompleted);
+    }
 }
