@@ -34,7 +34,6 @@ public class AchievementsTests : GameTest
         Assert.Equal(0.01f, earned1.position.z);
 
         NewRun();
-        Application.persistentDataPath = dataPath;
         Boot();
         Assert.False(Game.achievementHammersOn);
     }

@@ -56,7 +56,6 @@ public class BuyTests : GameTest
 
         NewRun();
         GameManager.allLevelsUnlocked = false;
-        Application.persistentDataPath = dataPath;
         Boot();
         Assert.True(GameManager.allLevelsUnlocked);
         Assert.False(shop.removeAllLevelsBuyButton.active);

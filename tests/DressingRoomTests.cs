@@ -30,7 +30,6 @@ public class DressingRoomTests : GameTest
         Assert.Equal(DressColor.Green, GameManager.currentActiveColor);
 
         NewRun();
-        Application.persistentDataPath = dataPath;
         PlayLevel(2, () =>
         {
             LevelParts();

@@ -98,6 +98,22 @@ public abstract class GameTest : IDisposable
             Make("Ach" + name + " 1", new Vector3(2f, 2f, 0.008f)).AddComponent<AchievementControl>();
     }
 
+    /// <summary>A level with nothing in it but its usual parts and the princess.</summary>
+    protected static void PlainLevel()
+    {
+        LevelParts();
+        Princess(new Vector3(1.2f, 1.2f, 0f));
+    }
+
+    /// <summary>The passkey screen's controller with its text input and result label.</summary>
+    protected static PassKeyController PasskeyController()
+    {
+        PassKeyController passkey = new GameObject("Passkey").AddComponent<PassKeyController>();
+        passkey.inputForCalculation = new GameObject("Input").AddComponent<tk2dUITextInput>();
+        passkey.labelResult = new GameObject("Result").AddComponent<tk2dTextMesh>();
+        return passkey;
+    }
+
     /// <summary>The princess as a level holds her, on layer 10 and tagged Player.</summary>
     protected static PlayerControl Princess(Vector3 at)
     {

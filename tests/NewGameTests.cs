@@ -52,13 +52,8 @@ public class NewGameTests : GameTest
         PlayerPrefs.SetInt("CurrentScore", 4200);
         PlayerPrefs.Save();
         NewRun();
-        Application.persistentDataPath = dataPath;
 
-        Engine.AddScene("Level3", () =>
-        {
-            LevelParts();
-            Princess(new Vector3(1.2f, 1.2f, 0f));
-        });
+        Engine.AddScene("Level3", PlainLevel);
         Boot();
         Game.ContinueGame();
         Engine.Run(3.6f);

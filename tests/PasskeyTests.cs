@@ -10,9 +10,7 @@ public class PasskeyTests : GameTest
     {
         Engine.AddScene("Passkey", () =>
         {
-            passkey = new GameObject("Passkey").AddComponent<PassKeyController>();
-            passkey.inputForCalculation = new GameObject("Input").AddComponent<tk2dUITextInput>();
-            passkey.labelResult = new GameObject("Result").AddComponent<tk2dTextMesh>();
+            passkey = PasskeyController();
             passkey.labelResult.text = "old";
         });
         Engine.AddScene("Level2", () =>

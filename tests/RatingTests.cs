@@ -5,18 +5,12 @@ public class RatingTests : GameTest
 {
     static void LevelTen()
     {
-        PlayLevel(10, () =>
-        {
-            LevelParts();
-            Princess(new Vector3(1.2f, 1.2f, 0f));
-        });
+        PlayLevel(10, PlainLevel);
     }
 
     static PassKeyController PasskeyScreen(string typed)
     {
-        PassKeyController passkey = new GameObject("Passkey").AddComponent<PassKeyController>();
-        passkey.inputForCalculation = new GameObject("Input").AddComponent<tk2dUITextInput>();
-        passkey.labelResult = new GameObject("Result").AddComponent<tk2dTextMesh>();
+        PassKeyController passkey = PasskeyController();
         passkey.inputForCalculation.Text = typed;
         return passkey;
     }
@@ -43,11 +37,7 @@ public class RatingAnswerTests : GameTest
     [Fact]
     public void RatingYesOpensTheStorePagePaysAndStartsTheLevel()
     {
-        PlayLevel(10, () =>
-        {
-            LevelParts();
-            Princess(new Vector3(1.2f, 1.2f, 0f));
-        });
+        PlayLevel(10, PlainLevel);
         Engine.Run(0.6f);
         Assert.Equal(-8f, GameObject.Find("UI-Buttons").transform.position.y, 3);
         Game.RatingYes();
@@ -65,11 +55,7 @@ public class RatingAnswerTests : GameTest
     public void ARatingNoIsRememberedAndTheRateButtonShowsOnlyWhenAskedAndNotRated()
     {
         PlayerPrefs.SetInt("ShowRate2", 1);
-        PlayLevel(10, () =>
-        {
-            LevelParts();
-            Princess(new Vector3(1.2f, 1.2f, 0f));
-        });
+        PlayLevel(10, PlainLevel);
         Assert.Equal("Level 10\nPasskey: DRJL", Hud.gameTxt.text);
 
         BuyControl rate = null;
