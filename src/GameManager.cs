@@ -403,7 +403,7 @@ public class GameManager : MonoBehaviour
 
     void Update()
     {
-		// A hit that has started, combined with any movement or turn flag, restarts the level from
+		// A hit that has started, with a movement flag or a turn flag before completion, restarts the level from
 		// the checkpoint. The flags are cleared first so the reload is triggered only once.
 		if(gotHitStart)
 		{
@@ -420,7 +420,7 @@ public class GameManager : MonoBehaviour
 			}
 		}
     
-		if(gotHitStart)
+		if(gotHitStart && !levelCompleted)
 		{
 			if(turnedUp || turnedDown || turnedLeft || turnedRight)
 			{
@@ -493,6 +493,7 @@ public class GameManager : MonoBehaviour
 		
 		levelCompleted = false;
 		gameEnded = false;
+		addAchievementScore = 0;
 		
 		CancelInvoke("UpdateTime");
     	addTimeBonus = false;

@@ -33,6 +33,7 @@ public class PassKeyController : MonoBehaviour {
 	/// </summary>
 	public void LoadChosenLevel() {
 		if (inputForCalculation.Text.Length == 4) {
+    		GameManager.Instance.currentLevel = 1;
     		// The upper-cased text is written back into the field, so lower-case entries match and
     		// the player sees capitals.
     		inputForCalculation.Text = inputForCalculation.Text.ToUpper();
@@ -198,8 +199,8 @@ public class PassKeyController : MonoBehaviour {
     		else
     			labelResult.text = "Passkey is incorrect.";
 
-			// This check runs after the matching and reads whatever currentLevel holds at that
-			// point. Levels 16 and up need allLevelsUnlocked; otherwise this message replaces any
+			// This check runs after the matching and reads the matched level (1 when nothing
+			// matched). Levels 16 and up need allLevelsUnlocked; otherwise this message replaces any
 			// earlier one.
 			if (GameManager.Instance.currentLevel >= 16 && !GameManager.allLevelsUnlocked) {
 				labelResult.text = "This level is available only in the full version.";

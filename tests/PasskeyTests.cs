@@ -56,6 +56,8 @@ public class PasskeyTests : GameTest
         Assert.Equal("Passkey is incorrect.", Typed("ZZZZ"));
         Assert.Equal("Secret Level has not been unlocked yet.", Typed("PDTA"));
         Assert.Equal("This level is available only in the full version.", Typed("FCXS"));
+        Assert.Equal("Passkey is incorrect.", Typed("ABCD"));
+        Assert.Equal("Secret Level has not been unlocked yet.", Typed("PDTA"));
         Engine.Run(1f);
         Assert.Equal(1, Game.saveCurrentLevel);
         Assert.Equal("Passkey", Application.loadedLevelName);
