@@ -137,6 +137,8 @@ public class EnemyControl : MonoBehaviour {
 	}
 	
 	void WaitTillReSpawnIcicle()	{
+		// A timer still waiting is replaced, so only one respawn is ever pending.
+		StopAllCoroutines();
 		StartCoroutine (MoveReSpawnedIcicle());
 	}
 	
@@ -236,15 +238,15 @@ public class EnemyControl : MonoBehaviour {
 				// toward them; anything not a thief dies on contact.
 				if(gameObject.tag == "Thief") {
 					if(patrolPointStart.position.x != patrolPointEnd.position.x) {
-						if(GameManager.Instance.playerCurrentPosition.x <= theActualEnemy.position.x && !headingToStart)
+						if(GameManager.Instance.playerCurrentPosition.x > theActualEnemy.position.x && !headingToStart)
 							MoveToPatrolPointStart();
-						else if(GameManager.Instance.playerCurrentPosition.x > theActualEnemy.position.x && headingToStart)
+						else if(GameManager.Instance.playerCurrentPosition.x <= theActualEnemy.position.x && headingToStart)
 							MoveToPatrolPointEnd();
 					}
 					else {
-						if(GameManager.Instance.playerCurrentPosition.y <= theActualEnemy.position.y && !headingToStart)
+						if(GameManager.Instance.playerCurrentPosition.y > theActualEnemy.position.y && !headingToStart)
 							MoveToPatrolPointStart();
-						else if(GameManager.Instance.playerCurrentPosition.y > theActualEnemy.position.y && headingToStart)
+						else if(GameManager.Instance.playerCurrentPosition.y <= theActualEnemy.position.y && headingToStart)
 							MoveToPatrolPointEnd();	
 					}
 				}

@@ -1198,7 +1198,7 @@ public class GameManager : MonoBehaviour
         
         if(startedFromBeginning)
         {
-        	if(achievementObjectsNumber >= 347)
+        	if(achievementObjectsNumber == 347)
     		{
     		GameObject achObjects = GameObject.Find("AchObjects 1");
     		achObjects.GetComponent<AchievementControl>().ShowAchObjects();
@@ -1219,7 +1219,7 @@ public class GameManager : MonoBehaviour
         
         if(startedFromBeginning)
         {
-        	if(achievementHammersNumber >= 16)
+        	if(achievementHammersNumber == 16)
     		{
     		GameObject achBridges = GameObject.Find("AchBridges 1");
     		achBridges.GetComponent<AchievementControl>().ShowAchBridges();

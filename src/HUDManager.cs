@@ -113,10 +113,12 @@ public class HUDManager : MonoBehaviour
 		
 		PauseMenu.UnregisterOnPauseEvent(OnPaused);
 		PauseMenu.canPause = false;
+		UIShowing = false;
 	}
 	
 	/// <summary>
-	/// The full setup runs only the first time; later calls just reactivate the UI root.
+	/// The full setup runs the first time and again after HideInGameUI; other calls just reactivate
+	/// the UI root.
 	/// </summary>
 	public void ShowInGameUI() {
 		

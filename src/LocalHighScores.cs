@@ -139,9 +139,9 @@ public static class LocalHighScores {
 		{	
 			if(!string.IsNullOrEmpty(rows[i]))
 			{
-				// Only the first '=' separates the fields, so a name containing '=' moves part of
-				// the name into elements[1] and fails the parse.
-				string[] elements = rows[i].Split( '=' );
+				// The last '=' separates the fields, so a name may itself contain '='.
+				int separator = rows[i].LastIndexOf( '=' );
+				string[] elements = { rows[i].Remove( separator ), rows[i].Substring( separator + 1 ) };
 				int score;
 				if(int.TryParse ( elements[1], out score))
 				{

@@ -117,6 +117,8 @@ public class MusicManager : MonoBehaviour {
 	
 	private void PlayMusicChannelOne( AudioClip clip ) {
 		if( channelOne && clip ) {
+			// A stop still waiting for its fade-out must not stop the music started here.
+			callbackDelegate = null;
 			channelOne.clip = clip;
 			channelOne.Play();
 		}

@@ -176,7 +176,7 @@ public class ObjectControl : MonoBehaviour {
 		if (GameManager.Instance.objectAround)
 			return;
 // To block trap lay
-		if (!GameManager.Instance.cannotSetTrap) {
+		if (!GameManager.Instance.cannotSetTrap && triggered.gameObject.tag == "Player") {
 			GameManager.Instance.cannotSetTrap = true;
 		}
 // Activation

@@ -1225,6 +1225,7 @@ public class ObjectControl2 : MonoBehaviour
     {
         if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player")
         {
+            this.turnedAway = true;
             GameManager.Instance.objectAround = false;
             if (GameManager.Instance.cannotSetTrap && !GameManager.Instance.hasMagicCrystal)
             {

@@ -47,11 +47,11 @@ public class ObjectControlAnim : MonoBehaviour {
 		// object's own transform.
 		theActualMagicCrystal = magicCrystalSprite.gameObject.transform;
 
-		// Runs after theActualMagicCrystal is set, so the saved start point is the child sprite's
-		// world position.
+		// The saved start point is this object's own position, which the completion handler
+		// restores.
 		if (gameObject.tag == "TrapFlame") {
-			trapFlameStartX = theActualMagicCrystal.position.x;
-			trapFlameStartY = theActualMagicCrystal.position.y;
+			trapFlameStartX = transform.position.x;
+			trapFlameStartY = transform.position.y;
 		}
 
 	}
@@ -467,6 +467,7 @@ public class ObjectControlAnim : MonoBehaviour {
 	/// </summary>
 	void OnTriggerExit (Collider triggered) {
 		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+			turnedAway = true;
 			GameManager.Instance.objectAround = false;
 			if (gameObject.tag == "MagicCrystal") {
 				if (GameManager.Instance.cannotSetTrap) {

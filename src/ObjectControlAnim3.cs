@@ -227,6 +227,7 @@ public class ObjectControlAnim3 : MonoBehaviour {
 		// Cleared on any exit, including non-player colliders.
 		GameManager.Instance.objectAround = false;
 		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+			turnedAway = true;
 			// The trap lock is kept while a crystal is held, since carrying a crystal also blocks
 			// trap setting.
 			if (GameManager.Instance.cannotSetTrap && !GameManager.Instance.hasMagicCrystal) {

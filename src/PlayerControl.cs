@@ -915,7 +915,7 @@ public class PlayerControl : MonoBehaviour
 
     /// <summary>
     /// A turn waits 0.15 s and a wall bounce waits 0.25 s before NotMoving puts the player back on
-    /// her tile.
+    /// her tile; after a hit, Hit has already done that and her death clip keeps playing.
     /// </summary>
     IEnumerator Wait()
     {
@@ -928,7 +928,8 @@ public class PlayerControl : MonoBehaviour
             yield return new WaitForSeconds(0.25f);
         }
 
-        NotMoving();
+        if (GameManager.Instance.gotHit == false)
+            NotMoving();
     }
 
     /// <summary>

@@ -217,6 +217,8 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine) { World.StartCoroutine(this, routine); }
 
+        public void StopAllCoroutines() { World.StopCoroutines(this); }
+
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             World.invokes.Add(new World.Invoke { owner = this, method = methodName, due = World.now + time, rate = repeatRate });

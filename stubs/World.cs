@@ -238,6 +238,8 @@ namespace UnityEngine
             if (Advance(r)) routines.Add(r);
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) { routines.RemoveAll(r => r.owner == owner); }
+
         static bool Advance(Routine r)
         {
             bool more;

@@ -7,20 +7,27 @@ public class EnemyTests : GameTest
     public void AThiefThatTouchesHerKillsHerAndTheLevelRestartsFromTheCheckpoint()
     {
         int built = 0;
+        EnemyControl thief = null;
         PlayLevel(2, () =>
         {
             built++;
             LevelParts();
             Princess(new Vector3(1.2f, 1.2f, 0f));
             Pickup("Amber", new Vector3(1.2f, 0.8f, 0f));
-            Enemy("Thief", new Vector3(4.4f, 0.8f, 0f), new Vector3(0f, 0.8f, 0f), 1f);
+            Box(Make("Wall", new Vector3(1.6f, 0.8f, 0f), layer: 13));
+            thief = Enemy("Thief", new Vector3(-3.0f, 0.8f, 0f), new Vector3(4.4f, 0.8f, 0f), 1f);
         }, 700);
         Press(Game.DownActivated, 0.9f);
         Assert.Equal(1000, Game.totalScore);
-        Engine.Run(1f);
+        Press(Game.RightActivated);
+        Assert.True(Soon(() => thief.transform.position.x >= 0.75f, 3f));
+        Game.RightActivated();
+        Assert.True(Soon(() => Game.gotHit, 0.4f));
         Assert.True(Game.gotHitStart);
-        Assert.True(Game.gotHit);
         Assert.False(Game.totalLivesKept);
+        float touched = thief.transform.position.x;
+        Engine.Run(0.5f);
+        Assert.True(thief.transform.position.x < touched);
 
         Engine.Run(7.2f);
         Assert.Equal(2, built);
@@ -82,5 +89,14 @@ public class EnemyTests : GameTest
         Assert.Equal(2.0f, icicle.transform.position.y, 3);
         Assert.True(Soon(() => icicle.transform.position.y > 3f, 4.5f));
         Assert.True(Soon(() => icicle.transform.position.y < 2.1f, 1f));
+
+        Engine.Run(1.5f);
+        Game.gameMode = GameManager.GameMode.Paused;
+        Engine.Step();
+        Game.gameMode = GameManager.GameMode.Playing;
+        Assert.True(Soon(() => icicle.transform.position.y > 3f, 3f));
+        Assert.True(Soon(() => icicle.transform.position.y < 2.1f, 1f));
+        Engine.Run(0.25f);
+        Assert.True(icicle.transform.position.y < 2.1f);
     }
 }

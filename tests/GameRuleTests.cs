@@ -131,9 +131,13 @@ public class GameRuleTests : GameTest
         Game.UpdateObjects();
         Assert.Equal(35000, Game.totalScore);
         Assert.Equal(1, PlayerPrefs.GetInt("ShowObjects", 0));
+        Game.UpdateObjects();
+        Assert.Equal(35000, Game.totalScore);
 
         for (int i = 0; i < 15; i++) Game.UpdateBridges();
         Assert.Equal(35000, Game.totalScore);
+        Game.UpdateBridges();
+        Assert.Equal(70000, Game.totalScore);
         Game.UpdateBridges();
         Assert.Equal(70000, Game.totalScore);
 

@@ -25,8 +25,11 @@ public class MusicTests : GameTest
         Engine.Run(1.1f);
         Assert.Equal(1.5f, one.volume, 2);
 
+        music.StopLevelMusic();
         music.PlayCreditsMusic();
         Assert.Equal("credits music", one.clip.name);
+        Engine.Run(1.1f);
+        Assert.True(one.isPlaying);
 
         AudioClip chime = new AudioClip("chime", 0.5f);
         music.StartFX(chime);
