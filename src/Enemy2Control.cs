@@ -68,7 +68,7 @@ public class Enemy2Control : MonoBehaviour
     theActualEnemy.position = new Vector3(theActualEnemy.position.x, theActualEnemy.position.y, theActualEnemy.position.z);
 		
     // Layer 11 is the enemy layer; the trigger below reacts only to layer 10 objects.
-    gameObject.layer = 11;
+    gameObject.layer = (int)Flags.Level.Enemy;
   }
 
   void Start()
@@ -202,7 +202,7 @@ public class Enemy2Control : MonoBehaviour
   }
 	
   void OnTriggerEnter(Collider triggered) {			
-    if(triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+    if(triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player") {
 		
       // enemyGotHit is never cleared here, so this guard can hurt the player only once.
       if(enemyGotHit || GameManager.Instance.gotHit) {	

@@ -58,7 +58,7 @@ public class EnemyControl : MonoBehaviour {
 		// Layer 11 marks enemies; OnTriggerEnter acts only on layer 10 colliders.
 		theActualEnemy.position = new Vector3(theActualEnemy.position.x, theActualEnemy.position.y, theActualEnemy.position.z);
 		
-		gameObject.layer = 11;
+		gameObject.layer = (int)Flags.Level.Enemy;
 	}
 	
 	void Start () {	
@@ -216,7 +216,7 @@ public class EnemyControl : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider triggered) {
 		
-		if(triggered.gameObject.layer == 10) {
+		if(triggered.gameObject.layer == (int)Flags.Level.Player) {
 	
 			// The magic crystal shares layer 10 with the player but is ignored.
 			if(triggered.gameObject.tag == "MagicCrystal")

@@ -52,7 +52,7 @@ public class MagicTrapControl : MonoBehaviour {
 	}
 	
 	private void OnTriggerEnter (Collider triggered) {
-		if (triggered.gameObject.layer == 11 && triggered.gameObject.tag == "Thief") {
+		if (triggered.gameObject.layer == (int)Flags.Level.Enemy && triggered.gameObject.tag == "Thief") {
 			MusicManager.Instance.StartFX(trapFlameSound);
 			TrapHasBeenActivatedOrRecollected();
 		}
@@ -75,7 +75,7 @@ public class MagicTrapControl : MonoBehaviour {
 		if (GameManager.Instance.movingUp || GameManager.Instance.movingDown || GameManager.Instance.movingLeft || GameManager.Instance.movingRight)
 			return;
 			
-		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+		if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player") {
 			// Pickup uses the same key as laying, so a press near a laid trap also starts a lay;
 			// that lay is refused because the trap is still marked as set.
 			if (Input.GetKeyDown(KeyCode.G) || GameManager.Instance.interactButton) {		

@@ -64,7 +64,7 @@ public class ObjectControl : MonoBehaviour {
 	private void OnTriggerEnter (Collider triggered) {
 		// Each pickup hides itself immediately but is destroyed two seconds later, so its
 		// coroutine and sound keep running; hiding also stops further triggers.
-		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+		if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player") {
 			if (gameObject.tag == "Hammer") {
 				Debug.Log("Hammer");
 				GameManager.Instance.UpdateHammer(1);
@@ -180,7 +180,7 @@ public class ObjectControl : MonoBehaviour {
 			GameManager.Instance.cannotSetTrap = true;
 		}
 // Activation
-		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+		if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player") {
 // Block key press
 			if (GameManager.Instance.movingUp || GameManager.Instance.movingDown || GameManager.Instance.movingLeft || GameManager.Instance.movingRight)
 				return;
@@ -204,7 +204,7 @@ public class ObjectControl : MonoBehaviour {
 	}
 	
 	private void OnTriggerExit (Collider triggered) {
-		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+		if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player") {
 // To allow trap lay
 			if (gameObject.tag == "Teleport1" || gameObject.tag == "Teleport2") {
 				if (GameManager.Instance.cannotSetTrap) {

@@ -387,7 +387,7 @@ public class ObjectControl2 : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider triggered)
     {
-        if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player" && base.gameObject.tag == "SpikesTrap" && !this.objectOpen)
+        if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player" && base.gameObject.tag == "SpikesTrap" && !this.objectOpen)
         {
             Debug.Log("SpikesTrap");
             this.objectOpen = true;
@@ -422,7 +422,7 @@ public class ObjectControl2 : MonoBehaviour
         // Crystal placement is checked before the movement and carry guards below, so a spot
         // registers a crystal even while the player is moving. Each flag is only set when
         // currently false.
-        if (triggered.gameObject.tag == "MagicCrystal" && triggered.gameObject.layer == 10)
+        if (triggered.gameObject.tag == "MagicCrystal" && triggered.gameObject.layer == (int)Flags.Level.Player)
         {
             if (base.gameObject.tag == "MagicCrystalSpot1")
             {
@@ -547,7 +547,7 @@ public class ObjectControl2 : MonoBehaviour
         }
         // Only the player object on layer 10 can open things. Crystals on the same layer are
         // handled above.
-        if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player")
+        if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player")
         {
             // Crystal spots never react to the player directly. Their state changes only through
             // crystal overlap and the finished flags.
@@ -1223,7 +1223,7 @@ public class ObjectControl2 : MonoBehaviour
     /// </summary>
     private void OnTriggerExit(Collider triggered)
     {
-        if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player")
+        if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player")
         {
             this.turnedAway = true;
             GameManager.Instance.objectAround = false;
@@ -1234,7 +1234,7 @@ public class ObjectControl2 : MonoBehaviour
         }
         // Removing a crystal clears that spot's Active flag. Once the spot is finished, Update can
         // then switch it to open.
-        if (triggered.gameObject.tag == "MagicCrystal" && triggered.gameObject.layer == 10)
+        if (triggered.gameObject.tag == "MagicCrystal" && triggered.gameObject.layer == (int)Flags.Level.Player)
         {
             if (base.gameObject.tag == "MagicCrystalSpot1")
             {

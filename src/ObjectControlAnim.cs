@@ -109,7 +109,7 @@ public class ObjectControlAnim : MonoBehaviour {
 		}
 
 		// Only objects on layer 13 count as walls here.
-		if (triggered.gameObject.layer == 13) {
+		if (triggered.gameObject.layer == (int)Flags.Level.Wall) {
 			if (triggered.gameObject.tag == "Waterfall") {
 				GameManager.Instance.CrystalHitWaterfall();
 			} else if (triggered.gameObject.tag == "DoorMagic") {
@@ -150,7 +150,7 @@ public class ObjectControlAnim : MonoBehaviour {
 
 		// Layer 10 plus the Player tag identifies the player; anything else overlapping is
 		// ignored.
-		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+		if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player") {
 
 			if (gameObject.tag == "MagicCrystal") {
 
@@ -466,7 +466,7 @@ public class ObjectControlAnim : MonoBehaviour {
 	/// Leaving clears objectAround for any tag, but the trap lock only for crystals.
 	/// </summary>
 	void OnTriggerExit (Collider triggered) {
-		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+		if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player") {
 			turnedAway = true;
 			GameManager.Instance.objectAround = false;
 			if (gameObject.tag == "MagicCrystal") {

@@ -74,7 +74,7 @@ public class ObjectControlAnim2 : MonoBehaviour {
 			return;
 		}
 
-		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+		if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player") {
 			// Only a player facing up can interact with these objects.
 			if (GameManager.Instance.facingUp) {
 				if (!GameManager.Instance.cannotSetTrap) {
@@ -111,7 +111,7 @@ public class ObjectControlAnim2 : MonoBehaviour {
 	}
 
 	void OnTriggerExit (Collider triggered) {
-		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+		if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player") {
 			if (GameManager.Instance.cannotSetTrap) {
 				GameManager.Instance.cannotSetTrap = false;
 			}

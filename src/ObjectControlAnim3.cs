@@ -99,7 +99,7 @@ public class ObjectControlAnim3 : MonoBehaviour {
 			return;
 		}
 		
-		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+		if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player") {
 			
 			if (gameObject.tag == "DoorMagic") {
 				
@@ -226,7 +226,7 @@ public class ObjectControlAnim3 : MonoBehaviour {
 	void OnTriggerExit (Collider triggered) {
 		// Cleared on any exit, including non-player colliders.
 		GameManager.Instance.objectAround = false;
-		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player") {
+		if (triggered.gameObject.layer == (int)Flags.Level.Player && triggered.gameObject.tag == "Player") {
 			turnedAway = true;
 			// The trap lock is kept while a crystal is held, since carrying a crystal also blocks
 			// trap setting.

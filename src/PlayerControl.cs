@@ -643,7 +643,7 @@ public class PlayerControl : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider c)
     {
-        if (c.gameObject.layer == 13)
+        if (c.gameObject.layer == (int)Flags.Level.Wall)
         {
             iTween.Stop(gameObject);
             if (c.gameObject.tag == "Waterfall" || c.gameObject.tag == "DoorMagic")
