@@ -15,7 +15,7 @@ public class CheckHighScore : MonoBehaviour {
 		score = GameManager.Instance.totalScore;
 		// The index this returns is never read; only the side effect of loading the table through
 		// HighScores happens here.
-		int scoreIndex = LocalHighScores.CheckHighScore(score);
+		LocalHighScores.CheckHighScore(score);
 		SetScoreLists ();
 	
 		// A score of zero or less gets no keyboard and so is never saved, which matches

@@ -48,7 +48,7 @@ public static class LocalHighScores {
 				
 				// German culture uses a dot as the group separator, so 12345 is shown as "12.345"
 				// whatever the device locale is.
-				newScores.AppendLine( "" + HighScores[i].score.ToString("#,##0", new CultureInfo("de-DE")));
+				newScores.AppendLine( HighScores[i].score.ToString("#,##0", new CultureInfo("de-DE")));
 			}
 		}
 		
@@ -114,9 +114,7 @@ public static class LocalHighScores {
 			newSave.Append ( HighScores[i].ToDataString() );
 		}
 
-		string str = newSave.ToString();
-		
-		byte[] bytes = GetBytesForString ( str );
+		byte[] bytes = GetBytesForString ( newSave.ToString() );
 		
 		string highScorePath = Path.Combine (Application.persistentDataPath, SCORE_PATH);
 		File.WriteAllBytes( highScorePath , bytes);
@@ -133,7 +131,7 @@ public static class LocalHighScores {
 		string[] rows = dataString.Split( '\n' );
 		// Only the first ten rows are kept, which caps the table at MAX_SCORES on every load even
 		// though the file may hold more.
-		int length = Math.Min(10, rows.Length);
+		int length = Math.Min(MAX_SCORES, rows.Length);
 		
 		for (int i = 0; i < length; i++)
 		{	
